@@ -102,5 +102,192 @@ namespace RitualDaggerWhispers.Tests
             Assert.Equal(2, cfg.Split("Enabled = True").Length - 1);
             Assert.Contains("Ritual Dagger Whispers v1.3.0 loaded.", _log.ToString());
         }
+
+        [Fact]
+        public void VolumeIsMigratedOnceThenTheUsersValueIsKept()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(ConfigPath));
+            File.WriteAllText(ConfigPath, "[Sound]\nVolume = 0.8\n");
+            new GameObject("Plugin").AddComponent<RitualDaggerWhispersPlugin>();
+            string cfg = File.ReadAllText(ConfigPath);
+            Assert.Contains("Volume = 0.22", cfg);
+            Assert.Contains("VolumeMigratedToSoft = True", cfg);
+
+            Engine.Reset();
+            Load("Volume = 0.5\n", false);
+            Give(_backpack);
+            Run(0.05f);
+            Assert.Equal(0.5f, Played.Single().volume);
+        }
+
+        [Fact]
+        public void PickupShowsOnePickupLineAndNothingElseOnThatFrame()
+        {
+            Load("[Whispers]\nFirstWhisperDelaySeconds = 0\n");
+            Give(_backpack);
+            Run(0.05f);
+
+            Assert.Contains(_feed.notifications.Single(), WhisperLines.EnPickup);
+            Assert.Equal("« " + _feed.notifications[0] + " »", Text.text);
+            Assert.Single(Played);
+        }
+
+        [Fact]
+        public void WhispersComeAfterTheDelayThenEachIntervalAndNameOnlyTeammates()
+        {
+            Character.AllCharacters.Add(new Character { characterName = "Ana" });
+            Character.AllCharacters.Add(new Character { characterName = "Bo" });
+            Load("[Whispers]\nFirstWhisperDelaySeconds = 3\nIntervalSeconds = 2.5\n");
+            Give(_itemSlot);
+            List<(float time, string text)> seen = Whispers(500f);
+
+            float pickup = seen[0].time;
+            Assert.InRange(seen[1].time - pickup, 3f, 3.06f);
+            for (int i = 2; i < seen.Count; i++) Assert.InRange(seen[i].time - seen[i - 1].time, 2.5f, 2.56f);
+            List<string> names = seen.Skip(1).Select(s => FilledName(s.text)).Where(n => n != null).ToList();
+            Assert.NotEmpty(names);
+            Assert.All(names, n => Assert.Contains(n, new[] { "Ana", "Bo" }));
+            Assert.All(seen.Skip(1), s => Assert.Equal(s.time - pickup > 90f, s.text.EndsWith("...")));
+        }
+
+        [Fact]
+        public void DropHidesTheOverlayAtOnceAndThePickupLineAndCountStartAgain()
+        {
+            Load();
+            Give(_backpack);
+            Run(104f);
+            Assert.EndsWith("...", _feed.notifications.Last());
+            _backpack.prefab = null;
+            Run(0.05f);
+            Assert.Null(Text);
+
+            int before = _feed.notifications.Count;
+            Give(_backpack);
+            Run(5.1f);
+            Assert.Contains(_feed.notifications[before], WhisperLines.EnPickup);
+            Assert.DoesNotContain("...", _feed.notifications[before + 1]);
+        }
+
+        [Fact]
+        public void MasterSwitchOffShowsAndPlaysNothing()
+        {
+            Load("[General]\nEnabled = false\n");
+            Give(_backpack);
+            Run(20f);
+
+            Assert.Empty(_feed.notifications);
+            Assert.Empty(GUI.Drawn);
+            Assert.Empty(Played);
+        }
+
+        [Theory]
+        [InlineData(false, true)]
+        [InlineData(true, false)]
+        public void WithoutTheFeedTheOverlayAndSoundStillCome(bool useNotifications, bool feed)
+        {
+            Load("[Whispers]\nUseGameNotifications = " + useNotifications + "\n", feed);
+            Give(_backpack);
+            Run(0.05f);
+
+            if (feed) Assert.Empty(_feed.notifications);
+            Assert.NotNull(Text);
+            Assert.Single(Played);
+        }
+
+        [Fact]
+        public void OverlayDrawsGoldOverAShadowAndFadesInTheLastSecondAndAHalf()
+        {
+            Load("[Whispers]\nFirstWhisperDelaySeconds = 10\n");
+            Give(_backpack);
+            Run(0.05f);
+            GUI.Draw shadow = GUI.Drawn.First(d => d.text != null);
+            Assert.Equal(0.95f, Text.color.a, 3);
+            Assert.Equal(0.94f, Text.textColor.r);
+            Assert.Equal(new Rect(550f, 905f, 820f, 100f), Text.position);
+            Assert.Equal(new Rect(551f, 907f, 820f, 100f), shadow.position);
+            Assert.Equal(2, GUI.Drawn.Count(d => d.texture != null && d.position.height == 1f));
+            Assert.Equal("Old English Text MT", Text.font.name);
+
+            Run(5.25f);
+            Assert.Equal(0.475f, Text.color.a, 2);
+            Run(0.8f);
+            Assert.Null(Text);
+        }
+
+        [Theory]
+        [InlineData("[Whispers]\nUseOverlay = false\n", null)]
+        [InlineData("[Overlay]\nFontStyle = serif\n", "Georgia")]
+        [InlineData("[Overlay]\nFontStyle = Default\n", "Arial")]
+        public void OverlaySettingsPickTheFontOrTurnItOff(string config, string font)
+        {
+            Load(config);
+            Give(_backpack);
+            Run(0.05f);
+
+            Assert.Equal(font, Text?.font.name);
+        }
+
+        [Fact]
+        public void SoundIsAMonoClipPeakingAt08PlayedAtTheVolumeWithAVariedPitch()
+        {
+            Load("Volume = 1.7\n");
+            Give(_backpack);
+            Run(60f);
+
+            AudioClip clip = Played[0].clip;
+            Assert.Equal((33075, 22050, 1), (clip.samples, clip.frequency, clip.channels));
+            float[] data = new float[clip.samples];
+            clip.GetData(data, 0);
+            Assert.Equal(0.8f, data.Max(Math.Abs), 4);
+            Assert.All(Played, p => Assert.Equal(1f, p.volume));
+            Assert.All(Played, p => Assert.InRange(p.pitch, 0.9f, 1.1f));
+            Assert.True(Played.Select(p => p.pitch).Distinct().Count() > 1);
+        }
+
+        [Fact]
+        public void SoundOffAtLoadMakesNoSource()
+        {
+            Load("Enabled = false\n");
+            Give(_backpack);
+            Run(0.05f);
+
+            Assert.Null(_plugin.gameObject.GetComponent<AudioSource>());
+            Assert.Single(_feed.notifications);
+        }
+
+        [Fact]
+        public void DelaysUnderTwoSecondsAreRaisedToTwo()
+        {
+            Load("[Whispers]\nFirstWhisperDelaySeconds = 0\nIntervalSeconds = -5\n");
+            Give(_backpack);
+            List<(float time, string text)> seen = Whispers(6.1f);
+
+            Assert.Equal(new[] { 0.05f, 2.05f, 4.05f, 6.05f }, seen.Select(s => (float)Math.Round(s.time, 2)));
+        }
+
+        [Theory]
+        [InlineData(false, "Ana")]
+        [InlineData(true, "")]
+        public void SomeoneFillsInWhenNamingIsOffOrNoTeammateHasAName(bool nameAllies, string teammate)
+        {
+            Character.AllCharacters.Add(new Character { characterName = teammate });
+            Load("[Whispers]\nIntervalSeconds = 2\nNameAllies = " + nameAllies + "\n");
+            Give(_backpack);
+
+            Assert.Contains("someone", Whispers(500f, 0.5f).Skip(1).Select(s => FilledName(s.text)));
+        }
+
+        [Theory]
+        [InlineData("temp", "ritualDAGGER", true)]
+        [InlineData("item", "Old_Dagger", true)]
+        [InlineData("item", "Rope", false)]
+        public void AnyDaggerInTheTemporaryOrAnItemSlotStartsTheWhispers(string slot, string item, bool starts)
+        {
+            Load();
+            Give(slot == "temp" ? _tempSlot : _itemSlot, item);
+            Run(10f);
+
+            Assert.Equal(starts ? 2 : 0, _feed.notifications.Count);
+        }
     }
 }
