@@ -93,8 +93,7 @@ namespace RitualDaggerWhispers
             {
                 _hasDagger = true;
                 _timeWithDagger = 0f;
-                string[] picks = WhisperLines.EnPickup;
-                ShowWhisper(Pick(picks), 6f);
+                ShowWhisper(Pick(WhisperLines.EnPickup), 6f);
                 // The 2 s floor stops a zero or negative setting from firing a whisper every
                 // frame.
                 _nextWhisper = Time.time + Mathf.Max(2f, _firstDelay.Value);
@@ -107,10 +106,9 @@ namespace RitualDaggerWhispers
             // The next time is measured from now, so a long frame does not cause a burst of
             // catch-up whispers.
             _nextWhisper = Time.time + Mathf.Max(2f, _interval.Value);
-            string[] lines = WhisperLines.EnLines;
             // Uses Replace rather than string.Format, so lines without "{0}" and names containing
             // braces pass through unchanged.
-            string text = Pick(lines).Replace("{0}", PickAllyName());
+            string text = Pick(WhisperLines.EnLines).Replace("{0}", PickAllyName());
             // After 90 s of carrying without a break, an ellipsis is appended. The timer resets
             // whenever the dagger leaves the inventory.
             if (_timeWithDagger > 90f) text += "...";
@@ -174,8 +172,7 @@ namespace RitualDaggerWhispers
                 }
             }
             if (names.Count == 0) return "someone";
-            Character pick = names[_rng.Next(names.Count)];
-            return pick.characterName;
+            return names[_rng.Next(names.Count)].characterName;
         }
 
         /// <summary>
