@@ -156,7 +156,7 @@ namespace RitualDaggerWhispers
             // "someone" fills the placeholder when naming is off or no other named character
             // exists.
             if (!_nameAllies.Value) return "someone";
-            List<Character> names = new List<Character>();
+            List<Character> allies = new List<Character>();
             Character self = Character.localCharacter;
             List<Character> all = Character.AllCharacters;
             if (all != null)
@@ -168,11 +168,11 @@ namespace RitualDaggerWhispers
                     // never named to themselves.
                     if (c == null || c == self) continue;
                     if (string.IsNullOrEmpty(c.characterName)) continue;
-                    names.Add(c);
+                    allies.Add(c);
                 }
             }
-            if (names.Count == 0) return "someone";
-            return names[_rng.Next(names.Count)].characterName;
+            if (allies.Count == 0) return "someone";
+            return allies[_rng.Next(allies.Count)].characterName;
         }
 
         /// <summary>
@@ -241,32 +241,32 @@ namespace RitualDaggerWhispers
         private static AudioClip CreateWhisperClip()
         {
             int sampleRate = 22050;
-            float duration = Mathf.FloorToInt(sampleRate * 1.5f);
+            int sampleCount = Mathf.FloorToInt(sampleRate * 1.5f);
             int delay = Mathf.RoundToInt(sampleRate * 0.11f);
-            float[] data = new float[Mathf.CeilToInt(duration)];
+            float[] data = new float[sampleCount];
             // The fixed seed makes the clip sound the same on every run.
             System.Random random = new System.Random(2026);
-            float low = 0f, high = 0f;
+            float firstStage = 0f, secondStage = 0f;
             for (int i = 0; i < data.Length; i++)
             {
                 float t = i / (float)sampleRate;
                 float white = (float)(random.NextDouble() * 2.0 - 1.0);
                 // Two one-pole low-pass stages in series, each with coefficient 0.07, soften white
                 // noise into a breathy hiss.
-                low += 0.07f * (white - low);
-                high += 0.07f * (low - high);
+                firstStage += 0.07f * (white - firstStage);
+                secondStage += 0.07f * (firstStage - secondStage);
                 // Breathing rhythm at 3.1 Hz that swings the level between 0.25 and 1.
                 float breath = 0.25f + 0.75f * Mathf.Pow(0.5f + 0.5f * Mathf.Sin(t * Mathf.PI * 2f * 3.1f - 0.7f), 2f);
                 // Fades in over the first 0.28 s and fades out over the last 0.5 s, from 1.0 s to
                 // 1.5 s.
                 float envelope = Mathf.SmoothStep(0f, 1f, t / 0.28f) * Mathf.SmoothStep(0f, 1f, (1.5f - t) / 0.5f);
-                float calm = 0.05f * Mathf.Sin(t * Mathf.PI * 2f * 165f) * breath;
-                float first = (high * 2.4f + calm) * breath * envelope;
+                float tone = 0.05f * Mathf.Sin(t * Mathf.PI * 2f * 165f) * breath;
+                float dry = (secondStage * 2.4f + tone) * breath * envelope;
                 // Adds 16% of the output from about 0.11 s (roughly 2426 samples) earlier. That
                 // sample already holds its own echo, so each repeat is 0.16 times quieter than the
                 // one before.
-                float second = i >= delay ? data[i - delay] * 0.16f : 0f;
-                data[i] = first + second;
+                float echo = i >= delay ? data[i - delay] * 0.16f : 0f;
+                data[i] = dry + echo;
             }
             float peak = 0f;
             for (int i = 0; i < data.Length; i++) peak = Mathf.Max(peak, Mathf.Abs(data[i]));
